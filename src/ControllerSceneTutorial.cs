@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class ControllerSceneTutorial : MonoBehaviour {
+	public ControllerScene ControllerSceneMain;
+	public AudioClip BotonClick;
+	/// <summary>
+	/// Clearing InitTuto releases the wait loop in initScene so the level intro starts.
+	/// </summary>
+	public void ButtonSkip(){
+		GetComponent<AudioSource> ().clip = BotonClick;
+		GetComponent<AudioSource> ().Play ();
+		this.gameObject.SetActive (false);
+		ControllerSceneMain.InitTuto = false;
+	}
+}
