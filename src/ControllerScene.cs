@@ -240,7 +240,7 @@ public class ControllerScene : MonoBehaviour {
 	/// cantPlayers of 0 ends the game as a win whatever the situation. Otherwise only
 	/// "timeOverflow" ends it, and any other situation is ignored.
 	/// </summary>
-	public void CheckFinishGame(string situation){
+	public void CheckFinishGame(string situation = ""){
 		if (cantPlayers == 0) {
 			// The string overload only stops a coroutine that was started by name on timeCanvas.
 			timeCanvas.StopCoroutine ("StartTime");
