@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -19,8 +20,7 @@ public abstract class GameTest : IDisposable
     {
         Engine.Reset();
         Application.persistentDataPath = Directory.CreateTempSubdirectory("game-test").FullName;
-        Scenes.Splash();
-        save = LoadAndSave.loadAndSave;
+        save = Restart();
         save.IdiomaActual = "English";
     }
 
@@ -30,15 +30,38 @@ public abstract class GameTest : IDisposable
         Directory.Delete(Application.persistentDataPath, true);
     }
 
-    protected static void Tap(GameObject go) => go.GetComponent<IPointerClickHandler>().OnPointerClick(new PointerEventData());
+    // A new start of the game from the same save folder.
+    protected static LoadAndSave Restart()
+    {
+        Engine.Reset();
+        Scenes.Splash();
+        return LoadAndSave.loadAndSave;
+    }
 
     protected static string ActiveScene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 
-    // A level woken as its scene would be.
+    protected static void Wake(Component sceneObject) => sceneObject.transform.parent.gameObject.SetActive(true);
+
+    protected static void Tap(Component target) => target.GetComponent<IPointerClickHandler>().OnPointerClick(new PointerEventData());
+
+    protected static void Contact(Component a, GameObject b) => Scenes.Contact(a.gameObject, b);
+
+    protected static GameObject Tagged(string tag) => GameObject.FindGameObjectsWithTag(tag).Single();
+
+    // An object with a collider, under the given parent.
+    protected static GameObject Solid(string name, GameObject parent, string tag = "Untagged", bool trigger = false)
+    {
+        var go = Scenes.New(name, parent, tag);
+        go.AddComponent<Collider2D>().isTrigger = trigger;
+        return go;
+    }
+
+    // A level woken as its scene would be, after its first frame.
     protected static Scenes.Level Level()
     {
         var level = Scenes.Level1();
         level.root.SetActive(true);
+        Engine.Frame();
         return level;
     }
 }

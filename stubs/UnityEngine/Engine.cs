@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the host's loop, which only the stand-in has. Engine.Frame runs one
-// frame as Unity would (FixedUpdate, Start where due, Update, coroutines, invokes, then destroys and a
+// frame as Unity would (Start where due, FixedUpdate, Update, coroutines, invokes, then destroys and a
 // scene load); the scripts' messages are found by name, private and inherited ones included.
 using System;
 using System.Collections;
@@ -38,17 +38,14 @@ namespace UnityEngine
 
         public static void Frame()
         {
+            // What was destroyed between frames (a scene load's duplicates, the host's part) is gone before Start.
+            DestroyDue();
             frameCount++;
             Time.deltaTime = frameTime * Time.timeScale;
             time += Time.deltaTime;
+            StartDue();
             if (Time.timeScale > 0) Tick("FixedUpdate");
-            List<MonoBehaviour> due;
-            while ((due = Behaviours().Where(b => !b.started && b.enabled).ToList()).Count > 0)
-                foreach (var behaviour in due)
-                {
-                    behaviour.started = true;
-                    Call(behaviour, "Start");
-                }
+            StartDue();
             Tick("Update");
             foreach (var routine in routines.ToList())
                 if (!routine.stopped && routine.frame <= frameCount && routine.at <= time + epsilon) Step(routine);
@@ -58,17 +55,22 @@ namespace UnityEngine
                 if (invoke.target != null) Call(invoke.target, invoke.method);
             }
             Input.keysDown.Clear();
-            foreach (var destroy in destroys.Where(d => d.at <= time + epsilon).ToList())
-            {
-                destroys.Remove(destroy);
-                DestroyNow(destroy.target);
-            }
+            DestroyDue();
             if (sceneToLoad != null)
             {
                 var scene = sceneToLoad;
                 sceneToLoad = null;
                 foreach (var root in objects.Where(o => o.transform.parent == null && !o.kept).ToList()) DestroyNow(root);
                 SceneManager.Loaded(scene);
+            }
+        }
+
+        static void DestroyDue()
+        {
+            foreach (var destroy in destroys.Where(d => d.at <= time + epsilon).ToList())
+            {
+                destroys.Remove(destroy);
+                DestroyNow(destroy.target);
             }
         }
 
@@ -85,6 +87,7 @@ namespace UnityEngine
             invokes.Clear();
             destroys.Clear();
             sceneToLoad = null;
+            SceneManager.activeScene = default;
             time = 0;
             Time.timeScale = 1;
             Input.touches = new Touch[0];
@@ -95,6 +98,18 @@ namespace UnityEngine
 
         static IEnumerable<MonoBehaviour> Behaviours()
             => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.awoken);
+
+        // Start runs once, before the component's first FixedUpdate or Update, while it is enabled.
+        static void StartDue()
+        {
+            List<MonoBehaviour> due;
+            while ((due = Behaviours().Where(b => !b.started && b.enabled).ToList()).Count > 0)
+                foreach (var behaviour in due)
+                {
+                    behaviour.started = true;
+                    Call(behaviour, "Start");
+                }
+        }
 
         static void Tick(string message)
         {

@@ -14,7 +14,7 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        static Scene activeScene;
+        internal static Scene activeScene;
 
         // Stand-in only: the build's scene names, in build order.
         public static string[] scenesInBuild = new string[0];
