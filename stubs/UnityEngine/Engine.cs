@@ -104,7 +104,7 @@ namespace UnityEngine
         {
             List<MonoBehaviour> due;
             while ((due = Behaviours().Where(b => !b.started && b.enabled).ToList()).Count > 0)
-                foreach (var behaviour in due)
+                foreach (var behaviour in due.Where(b => b != null && b.gameObject.activeInHierarchy))
                 {
                     behaviour.started = true;
                     Call(behaviour, "Start");
@@ -186,7 +186,7 @@ namespace UnityEngine
         {
             if (!owner.gameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
+                Debug.LogError("Coroutine couldn't be started because the game object '" + owner.gameObject.name + "' is inactive!");
                 return;
             }
             var routine = new Routine { owner = owner, body = body, name = name };

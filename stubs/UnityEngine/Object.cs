@@ -4,6 +4,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
+#pragma warning disable CS0660, CS0661 // Equals stays reference equality
     public class Object
     {
         internal bool destroyed;
@@ -32,11 +33,8 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
 
         public static implicit operator bool(Object o) => o != null;
-
-        public override bool Equals(object other) => other is Object o ? this == o : other is null && this == null;
-
-        public override int GetHashCode() => base.GetHashCode();
     }
+#pragma warning restore CS0660, CS0661
 
     public sealed class GameObject : Object
     {
