@@ -209,33 +209,43 @@ public class Levels : GameTest
         Assert.Single(scene.Astart3.triggers);
     }
 
-    [Fact]
-    public void J16_TurningTilesCostAndRefundCellPoints()
+    // A turning tile that costs 3 cell points.
+    static TurnController Tile(Scenes.Level level, bool beginOpen = false)
     {
-        var level = Level();
-        level.scene.ChangeCellPoints(5);
         var tile = Scenes.New("Tile", level.root, "Turn");
-        var animator = tile.AddComponent<Animator>();
+        tile.AddComponent<Animator>();
         tile.AddComponent<AudioSource>();
         var turn = tile.AddComponent<TurnController>();
         turn.cellPoints = 3;
+        turn.BeginOpen = beginOpen;
         turn.textPoints = Scenes.New<TextMesh>("TurnText", tile, false).gameObject;
         var click = tile.AddComponent<ObjectDetectedClick>();
         click.turnController = turn;
         click.TextGeneric = Scenes.New("TextGeneric", level.prefabs, "TextGeneric");
         click.TextGeneric.AddComponent<TextMesh>();
+        return turn;
+    }
+
+    [Fact]
+    public void J16_TurningTilesCostAndRefundCellPoints()
+    {
+        var level = Level();
+        level.scene.ChangeCellPoints(5);
+        var turn = Tile(level);
+        var tile = turn.gameObject;
+        var animator = tile.GetComponent<Animator>();
         var check = Scenes.New<CheckTurn>("CheckTurn", level.root);
         check.MeTurn = tile;
         check.MeCollider = Scenes.New("TurnCollider", level.root, active: false);
 
-        Tap(tile.transform);
+        Tap(turn);
         Engine.Frame();
         Assert.Equal("= 2", level.scene.cellPointsText.text);
         Assert.True(animator.GetBool("IsTurn"));
         Assert.Equal("-3", turn.textPoints.GetComponent<TextMesh>().text);
         Assert.True(check.MeCollider.activeSelf);
 
-        Tap(tile.transform);
+        Tap(turn);
         Engine.Frame();
         Assert.Equal("= 5", level.scene.cellPointsText.text);
         Assert.True(animator.GetBool("IsTurnInverse"));
@@ -245,7 +255,7 @@ public class Levels : GameTest
         Assert.False(turn.textPoints.activeSelf);
 
         level.scene.ChangeCellPoints(-3);
-        Tap(tile.transform);
+        Tap(turn);
         Assert.Equal(2, level.scene.cellPoints);
         Assert.Equal("Few points", Tagged("TextGeneric").GetComponent<TextMesh>().text);
     }
@@ -254,17 +264,10 @@ public class Levels : GameTest
     public void J16_AnActiveTurnCanBeUndoneWithTooFewPoints()
     {
         var level = Level();
-        var tile = Scenes.New("Tile", level.root, "Turn");
-        tile.AddComponent<Animator>();
-        tile.AddComponent<AudioSource>();
-        var turn = tile.AddComponent<TurnController>();
-        turn.cellPoints = 3;
-        turn.BeginOpen = true;
-        turn.textPoints = Scenes.New<TextMesh>("TurnText", tile, false).gameObject;
-        tile.AddComponent<ObjectDetectedClick>().turnController = turn;
+        var turn = Tile(level, beginOpen: true);
         Engine.Frame();
         Assert.Equal(-3, level.scene.cellPoints);
-        Tap(tile.transform);
+        Tap(turn);
         Assert.Equal(0, level.scene.cellPoints);
     }
 }
