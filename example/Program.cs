@@ -24,8 +24,8 @@ static class Program
         {
             Console.WriteLine("-- scene " + scene.name);
             if (scene.name == "Splash") Scenes.Splash().SetActive(true);
-            if (scene.name == "PORTADA") Wake(portada = Scenes.Portada());
-            if (scene.name == "PORTADANORMAL") Wake(levelSelect = Scenes.LevelSelect<ControllerScene_PortNormal>());
+            if (scene.name == "PORTADA") Scenes.Wake(portada = Scenes.Portada());
+            if (scene.name == "PORTADANORMAL") Scenes.Wake(levelSelect = Scenes.LevelSelect<ControllerScene_PortNormal>());
             if (scene.name == "lvl1_1") (level = Scenes.Level1()).root.SetActive(true);
         };
         SceneManager.LoadScene(0);
@@ -75,8 +75,6 @@ static class Program
         PrintStars();
         Console.WriteLine($"Saved: {save.coinsBronze} coins, {save.cantStarts} stars, level 1 high score {save.puntuacionMaximaWorld_1[0]}");
     }
-
-    static void Wake(Component sceneObject) => sceneObject.transform.parent.gameObject.SetActive(true);
 
     static void RunUntil(string scene)
     {

@@ -19,6 +19,9 @@ public static class Scenes
     public static T New<T>(string name, GameObject parent, bool active = true) where T : Component, new()
         => New(name, parent, active: active).AddComponent<T>();
 
+    // Activates the scene root of a scene object, once wired.
+    public static void Wake(Component sceneObject) => sceneObject.transform.parent.gameObject.SetActive(true);
+
     // The physics' part: a contact between two objects reaches both, as a trigger when either collider is one.
     public static void Contact(GameObject a, GameObject b)
     {

@@ -40,8 +40,6 @@ public abstract class GameTest : IDisposable
 
     protected static string ActiveScene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 
-    protected static void Wake(Component sceneObject) => sceneObject.transform.parent.gameObject.SetActive(true);
-
     protected static void Tap(Component target) => target.GetComponent<IPointerClickHandler>().OnPointerClick(new PointerEventData());
 
     protected static void Contact(Component a, GameObject b) => Scenes.Contact(a.gameObject, b);

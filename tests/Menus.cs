@@ -27,7 +27,7 @@ public class Menus : GameTest
     {
         var portada = Scenes.Portada();
         portada.BotonClick = new AudioClip();
-        Wake(portada);
+        Scenes.Wake(portada);
         Engine.Run(0.7f);
         Assert.False(portada.canvasMain.activeSelf);
         Engine.Run(0.2f);
@@ -48,7 +48,7 @@ public class Menus : GameTest
     public void J02_MusicOffStopsTheCameraMusic()
     {
         save.Music = false;
-        Wake(Scenes.Portada());
+        Scenes.Wake(Scenes.Portada());
         Engine.Frame();
         Assert.False(Camera.main.GetComponent<AudioSource>().isPlaying);
     }
@@ -57,7 +57,7 @@ public class Menus : GameTest
     public void J03_CoverAsksTheGameServiceForItsScreens()
     {
         var portada = Scenes.Portada();
-        Wake(portada);
+        Scenes.Wake(portada);
         portada.Ranking();
         portada.Logros();
         Assert.Equal(new[] { "Social: leaderboard screen", "Social: achievements screen" }, Debug.messages.Where(m => m.StartsWith("Social")));
@@ -137,7 +137,7 @@ public class Menus : GameTest
     static int Lit<T>() where T : ControllerScene_PortNormal, new()
     {
         var select = Scenes.LevelSelect<T>();
-        Wake(select);
+        Scenes.Wake(select);
         Engine.Frame();
         return select.starts1_0.Count(s => s.color.r == 1);
     }
@@ -157,7 +157,7 @@ public class Menus : GameTest
     public void J07_LevelSelectShowsItsCanvasThenChangesScene()
     {
         var select = Scenes.LevelSelect<ControllerScene_CandyLevels>();
-        Wake(select);
+        Scenes.Wake(select);
         Engine.Run(0.9f);
         Assert.True(select.canvasNormal.activeSelf);
         select.ChanceScene("lvl2_1");
@@ -172,7 +172,7 @@ public class Menus : GameTest
     public void J08_LoadingCanvasShowsAndLoadsTheNamedScene()
     {
         var select = Scenes.LevelSelect<ControllerScene_PortNormal>();
-        Wake(select);
+        Scenes.Wake(select);
         Engine.Frame();
         select.ChanceSceneWithLoading("lvl1_1");
         Engine.Run(0.9f);
