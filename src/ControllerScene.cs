@@ -284,6 +284,8 @@ public class ControllerScene : MonoBehaviour {
 			GetComponent<AudioSource> ().clip = TimeUpSound;
 			GetComponent<AudioSource> ().Play ();
 			Time.timeScale = 1f;
+			// The last death has run the first branch and invoked Menufinish, which must run once.
+			CancelInvoke ("Menufinish");
 			Invoke ("Menufinish", 4.5f);
 
 		}

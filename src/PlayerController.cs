@@ -175,11 +175,9 @@ public class PlayerController : MonoBehaviour
       }
       else if (other.collider.CompareTag("BookMagic"))
       {
-         // Destroy takes effect at the end of the frame, so the object still compares as not null
-         // in the check below.
          Destroy(other.collider.gameObject);
 
-         if (animator.GetBool("IsAtack") && other.collider.gameObject == null)
+         if (animator.GetBool("IsAtack"))
          {
             // Extends the active attack by one more initial lifetime.
             EfectAtack.GetComponentInChildren<TimeAtack>().timeLife += EfectAtack.GetComponentInChildren<TimeAtack>().timelifeinitial;

@@ -13,8 +13,7 @@ public class PotionTime : MonoBehaviour
             // The time scale is global and stays in effect until PotionTimeCanvas sets it back to
             // 1.
             Time.timeScale = TimeScale;
-            // The target is activated before TimeDar so its Start runs after the count has been
-            // added.
+            // The target is activated before TimeDar because an inactive object gets no message.
             PositionDestiny.SetActive(true);
             PositionDestiny.SendMessage("TimeDar",TiempoADar,SendMessageOptions.RequireReceiver);
 

@@ -7,11 +7,6 @@ public class PotionTimeCanvas : MonoBehaviour
     public TextMesh TextTimeLife;
     private int TimeLifeCount;
 
-    void Start()
-    {
-        StartCoroutine(TimeToLife());
-    }
-
     public IEnumerator TimeToLife()
     {
         while (TimeLifeCount > 0)
@@ -32,7 +27,10 @@ public class PotionTimeCanvas : MonoBehaviour
 
     public void TimeDar(int Time)
     {
-        // The amount is added to the count, so collecting more potions extends the slow-down.
+        // The amount is added to the count, so collecting more potions extends the slow-down; a
+        // count that had ended starts again.
         TimeLifeCount += Time;
+        if (TimeLifeCount == Time)
+            StartCoroutine(TimeToLife());
     }
 }

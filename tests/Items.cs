@@ -135,6 +135,10 @@ public class Items : GameTest
         Engine.Run(1);
         Assert.True(book == null);
         Assert.Equal("1", attack.GetComponent<TextMesh>().text);
+        var second = Solid("Book2", level.root, "BookMagic");
+        Contact(player, second);
+        Engine.Run(2);
+        Assert.True(animator.GetBool("IsAtack"));
         Engine.Run(1);
         Assert.False(animator.GetBool("IsAtack"));
         Assert.False(player.EfectAtack.activeSelf);
@@ -163,6 +167,16 @@ public class Items : GameTest
         Engine.Run(0.2f);
         Assert.Equal(1, Time.timeScale);
         Assert.False(canvas.activeSelf);
+
+        potion = Solid("Potion2", level.root);
+        potion.AddComponent<PotionTime>().TimeScale = 0.5f;
+        potion.GetComponent<PotionTime>().TiempoADar = 2;
+        potion.SendMessage("SetPosition", canvas);
+        Contact(level.players[0], potion);
+        Engine.Run(1.9f);
+        Assert.Equal(0.5f, Time.timeScale);
+        Engine.Run(0.2f);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]

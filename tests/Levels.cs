@@ -37,6 +37,7 @@ public class Levels : GameTest
         Engine.Run(1);
         Assert.Equal("2", clock.text);
 
+        Contact(level.players[0], level.bronzeCoin);
         Engine.Run(2);
         Assert.Equal("0", clock.text);
         Assert.Equal("TIME IS UP!", scene.finishText.text);
@@ -46,6 +47,7 @@ public class Levels : GameTest
         Engine.Run(3.3f);
         Assert.True(scene.canvasFinish.activeSelf);
         Assert.Equal("Time Is Up", scene.textFinishCanvas.text);
+        Assert.Equal(5, LoadAndSave.loadAndSave.coinsBronze);
     }
 
     [Fact]

@@ -219,6 +219,8 @@ namespace UnityEngine
 
         internal static void Invoke(MonoBehaviour target, string method, float delay) => invokes.Add((target, method, time + delay));
 
+        internal static void CancelInvoke(MonoBehaviour target, string method) => invokes.RemoveAll(i => ReferenceEquals(i.target, target) && i.method == method);
+
         internal static void Destroy(Object target, float delay)
         {
             if (!(target is null)) destroys.Add((target, time + delay));
