@@ -151,13 +151,17 @@ public class Items : GameTest
         var level = Level();
         var canvas = Scenes.New("PotionTimeCanvas", level.root, active: false);
         canvas.AddComponent<PotionTimeCanvas>().TextTimeLife = canvas.AddComponent<TextMesh>();
-        var potion = Solid("Potion", level.root);
-        var time = potion.AddComponent<PotionTime>();
-        time.TimeScale = 0.5f;
-        time.TiempoADar = 4;
-        potion.SendMessage("SetPosition", canvas);
+        GameObject Potion(int steps)
+        {
+            var potion = Solid("Potion", level.root);
+            var time = potion.AddComponent<PotionTime>();
+            time.TimeScale = 0.5f;
+            time.TiempoADar = steps;
+            potion.SendMessage("SetPosition", canvas);
+            return potion;
+        }
 
-        Contact(level.players[0], potion);
+        Contact(level.players[0], Potion(4));
         Assert.Equal(0.5f, Time.timeScale);
         Assert.True(canvas.activeSelf);
         Engine.Run(1.05f);
@@ -168,11 +172,7 @@ public class Items : GameTest
         Assert.Equal(1, Time.timeScale);
         Assert.False(canvas.activeSelf);
 
-        potion = Solid("Potion2", level.root);
-        potion.AddComponent<PotionTime>().TimeScale = 0.5f;
-        potion.GetComponent<PotionTime>().TiempoADar = 2;
-        potion.SendMessage("SetPosition", canvas);
-        Contact(level.players[0], potion);
+        Contact(level.players[0], Potion(2));
         Engine.Run(1.9f);
         Assert.Equal(0.5f, Time.timeScale);
         Engine.Run(0.2f);
