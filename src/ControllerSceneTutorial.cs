@@ -7,8 +7,8 @@ public class ControllerSceneTutorial : MonoBehaviour {
 	/// Clearing InitTuto releases the wait loop in initScene so the level intro starts.
 	/// </summary>
 	public void ButtonSkip(){
-		GetComponent<AudioSource> ().clip = BotonClick;
-		GetComponent<AudioSource> ().Play ();
+		ControllerSceneMain.GetComponent<AudioSource> ().clip = BotonClick;
+		ControllerSceneMain.GetComponent<AudioSource> ().Play ();
 		this.gameObject.SetActive (false);
 		ControllerSceneMain.InitTuto = false;
 	}

@@ -48,9 +48,9 @@ public class Shield : MonoBehaviour
 
     void OnCollisionEnter2D(Collision2D other)
     {
-        // EnemieS hits always bounce the owner. EnemieM hits only count after the shield has been
-        // picked up.
-        if (other.collider.CompareTag("EnemieS") || (WasTouch && other.collider.CompareTag("EnemieM")))
+        // EnemieS and EnemieM hits bounce the owner once the shield has been picked up; before
+        // that there is no owner.
+        if (WasTouch && (other.collider.CompareTag("EnemieS") || other.collider.CompareTag("EnemieM")))
         {
             ParentPlayer.SendMessage("ChangeOrientation", null, SendMessageOptions.RequireReceiver);
 

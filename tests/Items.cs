@@ -57,6 +57,8 @@ public class Items : GameTest
         arm.MeParent = prefab;
         prefab.AddComponent<Shield>().ChildText = time.gameObject;
         var shield = Object.Instantiate(prefab, new Vector3(5, 0, 0), Quaternion.identity);
+        var enemy = Solid("EnemyS", level.root, "EnemieS");
+        Contact(shield.transform, enemy);
 
         Contact(player, shield);
         Assert.Same(player.Shield_Front_Position.transform, shield.transform.parent);
@@ -66,7 +68,6 @@ public class Items : GameTest
         Engine.Frame();
         Assert.Null(shield.GetComponent<Rigidbody2D>());
 
-        var enemy = Solid("EnemyS", level.root, "EnemieS");
         Contact(shield.transform, enemy);
         Assert.Equal(-2, player.speed);
         Engine.Run(1);

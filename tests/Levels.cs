@@ -9,7 +9,6 @@ public class Levels : GameTest
     {
         var level = Scenes.Level1();
         var tutorial = Scenes.New<ControllerSceneTutorial>("Tutorial", level.root);
-        tutorial.gameObject.AddComponent<AudioSource>();
         tutorial.ControllerSceneMain = level.scene;
         level.scene.InitTuto = true;
         level.clock.timeLevel = 3;
