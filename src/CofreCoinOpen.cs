@@ -47,7 +47,7 @@ public class CofreCoinOpen : MonoBehaviour {
 
     void InstatiateText()
     {
-    	GameObject clone = Instantiate(TextReference, transform.position + new Vector3 (0f, 1.5f, 0f), Quaternion.identity) as GameObject;
+    	GameObject clone = Instantiate(TextReference, transform.position + new Vector3 (0f, 1.5f, 0f), Quaternion.identity);
 		// The receiving object needs a coinBronze method taking the amount.
 		clone.SendMessage("coinBronze", cash);
     }

@@ -153,7 +153,7 @@ public class PlayerController : MonoBehaviour
          GameObject[] finishAndPlayer = {Shield_Front_Position, this.gameObject};
          // The receiver gets its attach point and this character as one object array so
          // SendMessage can pass both.
-         other.collider.gameObject.SendMessage("SetParent", (object)finishAndPlayer);
+         other.collider.gameObject.SendMessage("SetParent", finishAndPlayer);
       }
       else if (other.collider.CompareTag("Shield_Up"))
       {
@@ -162,7 +162,7 @@ public class PlayerController : MonoBehaviour
          GetComponent<AudioSource>().Play();
 
          GameObject[] finishAndPlayer = {Shield_Up_Position, this.gameObject};
-         other.collider.gameObject.SendMessage("SetParent", (object)finishAndPlayer);
+         other.collider.gameObject.SendMessage("SetParent", finishAndPlayer);
       }
       else if (other.collider.CompareTag("KeyYellow"))
       {
@@ -171,7 +171,7 @@ public class PlayerController : MonoBehaviour
          GetComponent<AudioSource>().Play();
 
          GameObject[] finishAndPlayer = {KeyPosition, this.gameObject};
-         other.collider.gameObject.SendMessage("SetParent", (object)finishAndPlayer);
+         other.collider.gameObject.SendMessage("SetParent", finishAndPlayer);
       }
       else if (other.collider.CompareTag("BookMagic"))
       {
